@@ -346,7 +346,7 @@ public class gamecmanager : MonoBehaviour {
         {
             if (kill_count == 12)
             {
-                StartCoroutine(Wait());
+                StartCoroutine(congo()); // the last level shows the game-complete screen
             }
         }
         
@@ -378,6 +378,18 @@ public class gamecmanager : MonoBehaviour {
             {
                 click();
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.examplegames.warship.battle.fury");
+            }
+        }
+        //*************LevelSlection*************
+        if (GameObject.Find("LevelSlection")) // level buttons are named by their number; level 1 is always open
+        {
+            int level;
+            if (int.TryParse(name, out level) && (level == 1 || PlayerPrefs.GetInt("_Level_Comp_" + level) == 1))
+            {
+                click();
+                PlayerPrefs.SetInt("level", level);
+                Time.timeScale = 1;
+                Application.LoadLevel("LoadingScene");
             }
         }
         if (name == "Pause")
@@ -500,7 +512,7 @@ public class gamecmanager : MonoBehaviour {
             if (name == "Rate")
             {
                 click();
-                Application.OpenURL("");
+                Application.OpenURL("https://play.google.com/store/apps/details?id=com.examplegames.warship.battle.fury");
             }
             else if (name == "Main")
             {
