@@ -33,6 +33,11 @@ public static class Program
 			{
 				Console.WriteLine(Usage);
 			}
+			catch (Exception e)
+			{
+				// As in Unity, a script's exception is logged and play goes on.
+				Console.WriteLine("exception: " + e.GetType().Name + ": " + e.Message);
+			}
 			Print();
 		}
 	}

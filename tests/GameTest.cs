@@ -44,7 +44,7 @@ public abstract class GameTest
 	}
 
 	protected static gamecmanager Manager { get { return GameObject.Find("Stats").GetComponent<gamecmanager>(); } }
-	protected static InputControl Input { get { return GameObject.Find("!!!FPS Player").GetComponent<InputControl>(); } }
+	protected static InputControl PlayerInput { get { return GameObject.Find("!!!FPS Player").GetComponent<InputControl>(); } }
 	protected static T Enemy<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	protected static GameObject Part(Component enemy, string name)
 	{

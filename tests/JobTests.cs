@@ -156,14 +156,14 @@ public class JobTests : GameTest
 	public void J9_TimeRunningOutLosesTheLevel()
 	{
 		Level(1);
-		Input.BtnInput("Zoom");
+		PlayerInput.BtnInput("Zoom");
 		Wait(59.9f);
 		Assert.False(Shows("GameOver"));
 		Wait(0.2f);
 		Assert.True(Shows("GameOver"));
 		Assert.Equal("00", Manager.totalkill.text);
 		Assert.True(Recorded("log: AdmobInterstitial: interstitial requested (stand-in, no ad shown)"));
-		Assert.False(Shows("HUD") || Shows("Joystick") || Input.zoomHold);
+		Assert.False(Shows("HUD") || Shows("Joystick") || PlayerInput.zoomHold);
 		Assert.Equal(0, Time.timeScale);
 	}
 
@@ -215,7 +215,7 @@ public class JobTests : GameTest
 		for (int i = 0; i < 6; i++)
 			EngineHost.Touch(new Vector2(buttons[i, 0], buttons[i, 1]), TouchPhase.Began);
 		Program.Frames(1);
-		InputControl input = Input;
+		InputControl input = PlayerInput;
 		Assert.True(input.fireHold && input.zoomHold && input.reloadPress && input.jumpPress && Shows("WeaponStore"));
 		Assert.Equal(0.1f, input.mouseWheel);
 		EngineHost.Touch(new Vector2(0, 0), TouchPhase.Ended);
@@ -232,7 +232,7 @@ public class JobTests : GameTest
 	public void J13_ButtonInputSetsAndClearsTheFlags()
 	{
 		Level(1);
-		InputControl input = Input;
+		InputControl input = PlayerInput;
 		string[] names = { "Shoot", "Zoom", "Jump", "reload", "Switch" };
 		foreach (string name in names) input.BtnInput(name);
 		Assert.True(input.fireHold && input.zoomHold && input.jumpPress && input.reloadPress && InputControl.isFire);
@@ -246,7 +246,7 @@ public class JobTests : GameTest
 	public void J14_ZoomDropsOnlyWhileAScreenShows()
 	{
 		Level(1);
-		InputControl input = Input;
+		InputControl input = PlayerInput;
 		input.BtnInput("Zoom");
 		input.Zomm();
 		Assert.True(input.zoomHold);
