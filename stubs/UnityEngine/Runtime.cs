@@ -170,9 +170,15 @@ namespace UnityEngine
 				component.gameObject.components.Remove(component);
 		}
 
+		static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+
+		/// <summary>Calls Start or Update; the lookup is kept per class, as it runs every frame.</summary>
 		static void Call(MonoBehaviour script, string method)
 		{
-			MethodInfo found = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			string key = script.GetType().FullName + "." + method;
+			MethodInfo found;
+			if (!messages.TryGetValue(key, out found))
+				messages[key] = found = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			if (found != null) Guard(() => { found.Invoke(script, null); return true; });
 		}
 
