@@ -11,7 +11,7 @@ public static class Program
 {
 	public const float FrameTime = 0.02f;
 
-	const string Usage = "commands: wait SECONDS | click NAME | press NAME | release NAME | touch X Y began|ended | escape"
+	const string Usage = "commands: wait SECONDS | click NAME | press NAME | release NAME | touch X Y began|ended [FINGER] | escape"
 		+ " | kill | hit AMOUNT | box enter|exit | retreat | pref KEY VALUE | show";
 
 	public static void Main()
@@ -146,8 +146,9 @@ public static class Program
 					Console.Write(" " + part.gameObject.name + " " + (model ? model.playing : spume
 						? "emission " + spume.minEmission + "-" + spume.maxEmission + ", " + spume.emitted + " emitted" : Open(part.gameObject)) + ";");
 				}
-				Console.WriteLine();
+				wayPoints1 patrol = enemy.GetComponent<wayPoints1>();
+				wayPointsHeli heli = enemy.GetComponent<wayPointsHeli>();
+				Console.WriteLine(patrol ? " normal " + patrol.normal + ", Attack " + patrol.Attack : heli ? " waithere " + heli.waithere : "");
 			}
-		Console.WriteLine("wayPoints1 normal " + wayPoints1.normal + ", Attack " + wayPoints1.Attack + "; wayPointsHeli waithere " + wayPointsHeli.waithere);
 	}
 }

@@ -125,6 +125,11 @@ public class InputControl : MonoBehaviour {
 	public GUITexture jumpbtn_GUI;
 	public GUITexture weaponShop_GUI;
 
+	// The fingers that pressed these buttons: only that finger's end releases the button.
+	int fireFinger = -1;
+	int zoomFinger = -1;
+	int reloadFinger = -1;
+
 	public static bool isFire = false;
 	public gamecmanager gamecmanager;
 	public GameObject weaponstore;
@@ -148,8 +153,9 @@ public class InputControl : MonoBehaviour {
 					if (myTouch.phase == TouchPhase.Began && firebtn_GUI.HitTest(myTouch.position))
 					{
 						fireHold = true; //enable shooting
+						fireFinger = myTouch.fingerId;
 					}
-					else if (myTouch.phase == TouchPhase.Ended)
+					else if (myTouch.phase == TouchPhase.Ended && myTouch.fingerId == fireFinger)
 					{
 						fireHold = false; //disable shooting
 					}
@@ -157,8 +163,9 @@ public class InputControl : MonoBehaviour {
 					if (myTouch.phase == TouchPhase.Began && zoombtn_GUI.HitTest( myTouch.position))
 					{
 						zoomHold = true; //enable scoping
+						zoomFinger = myTouch.fingerId;
 					}
-					else if (myTouch.phase == TouchPhase.Ended)
+					else if (myTouch.phase == TouchPhase.Ended && myTouch.fingerId == zoomFinger)
 					{
 						zoomHold = false; //disable scoping
 					}
@@ -177,8 +184,9 @@ public class InputControl : MonoBehaviour {
 					if (myTouch.phase == TouchPhase.Began && reloadbtn_GUI.HitTest(myTouch.position))
 					{
 						reloadPress = true;
+						reloadFinger = myTouch.fingerId;
 					}
-					else if (myTouch.phase == TouchPhase.Ended && reloadbtn_GUI.HitTest(myTouch.position))
+					else if (myTouch.phase == TouchPhase.Ended && myTouch.fingerId == reloadFinger)
 					{
 						reloadPress = false;
 					}

@@ -56,12 +56,15 @@ public class gamecmanager : MonoBehaviour {
         if (Application.loadedLevel == 0)
         {
 
-            mainmusic.SetActive(false);
             Debug.Log("story =" + story);
-            // The intro voice starts now; mainmusicplay brings the menu music in 29.7 seconds
-            // later.
-            audio.PlayOneShot(Music1);
-            mainmusicplay();
+            // Until the intro has ended or been skipped, the intro voice starts now and
+            // mainmusicplay brings the menu music in 29.7 seconds later.
+            if (story == false)
+            {
+                mainmusic.SetActive(false);
+                audio.PlayOneShot(Music1);
+                mainmusicplay();
+            }
             // story is static, so it survives scene loads. Once the intro has ended or been
             // skipped, returning to scene 0 goes straight to the main menu.
             if (story == true)
@@ -163,9 +166,9 @@ public class gamecmanager : MonoBehaviour {
         {
             Anim_Time -= Time.deltaTime;
 
-            // Anim_Time starts at 53 seconds. Once it reaches zero, this block repeats on every
-            // later frame of scene 0.
-            if (Anim_Time <= 0)
+            // Anim_Time starts at 53 seconds. Once it reaches zero, this block runs once, unless
+            // the intro has already ended or been skipped.
+            if (Anim_Time <= 0 && story == false)
             {
                 
                 story = true;

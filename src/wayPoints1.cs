@@ -17,11 +17,11 @@ public class wayPoints1 : MonoBehaviour {
     public GameObject currentPoint;
     public GameObject PlayerDirection;
     /// <summary>
-    /// Static, so every wayPoints1 enemy shares these flags. One MoveTowardsPlayer call sets all of
-    /// them to attack, and any Start resets all of them to patrol.
+    /// Each enemy keeps its own flags: MoveTowardsPlayer sets this one to attack, and its Start
+    /// resets it to patrol.
     /// </summary>
-    public static  bool normal = false; // for patrolling enemy 
-    public static bool Attack = false; // for firing enemy animation
+    public bool normal = false; // for patrolling enemy 
+    public bool Attack = false; // for firing enemy animation
     public GameObject canon; // for linear rocket activation during enemy attack
     public GameObject objWithAnim; // for prefab animation
     private int index; // for moving between enemy points
@@ -60,9 +60,9 @@ public class wayPoints1 : MonoBehaviour {
             else if (distance <= stop) // for going to next position when reaches its curren Point
             {
                 index++;
-                // The last point is never targeted. With four points the enemy visits 0, 1, 2,
-                // then Start sends it back to 0 and also resets the cannon and the shared flags.
-                if (index > Points.Length - 2)
+                // After the last point Start sends the enemy back to 0 and also resets the cannon
+                // and its flags. With four points the enemy visits 0, 1, 2, 3, 0.
+                if (index > Points.Length - 1)
                 {
                     Start(); // for looping enemy between points
                 }
@@ -79,10 +79,10 @@ public class wayPoints1 : MonoBehaviour {
             canon.SetActive(true);
                 myTransform.LookAt(Player.transform.position);
                 objWithAnim.animation.Play("Fire_standing");
-                // Damaged is reopened every frame, so damage lands per frame: at 0.05 a hit, a
-                // full 1.0 bar lasts 20 frames.
+                // Damaged is reopened every frame, so damage lands every frame, scaled by the
+                // frame time: at 0.05 a second, a full 1.0 bar lasts 20 seconds.
                 gamecmanager.Damaged = true;
-                this.gamecmanager.DecreasePlayerHp(takeDamage);
+                this.gamecmanager.DecreasePlayerHp(takeDamage * Time.deltaTime);
                 this.gamecmanager.BloodEfctWait();
         }
         

@@ -27,7 +27,7 @@ public class wayPointsHeli : MonoBehaviour
     public GameObject cam1;
     public GameObject cam2;
     public GameObject Soldier;
-    public static bool waithere;
+    public bool waithere;
     void Start()
     {
         // Cache your transform
@@ -59,6 +59,8 @@ public class wayPointsHeli : MonoBehaviour
             myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(targetobj.position - myTransform.position), rotationSpeed * Time.deltaTime);
             // Move forward
             myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
+            // On its way to the next point, so it waits there again.
+            waithere = false;
 
 
 
@@ -71,8 +73,7 @@ public class wayPointsHeli : MonoBehaviour
             cam1.SetActive(false);
             cam2.SetActive(true);
             Soldier.SetActive(true);
-            // waithere is static and never cleared except in Start, so wait runs only once per
-            // cycle through the points, and is shared by every instance.
+            // waithere is cleared once the heli flies on, so wait runs once at each point.
             if (waithere == false)
             {
                 wait();

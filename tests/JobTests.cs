@@ -1,4 +1,5 @@
 // One test a job of shared/jobs.md.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,8 @@ public class JobTests : GameTest
 		Assert.True(gamecmanager.story);
 		Assert.False(Shows("Story") || Shows("MsgBox"));
 		Assert.True(Shows("MainMenu"));
+		Click("play");
+		Assert.True(Shows("LevelSlection") && !Shows("MainMenu"));
 	}
 
 	[Fact]
@@ -32,9 +35,10 @@ public class JobTests : GameTest
 		Assert.True(gamecmanager.story);
 		Assert.False(Shows("Story") || Shows("MsgBox") || Shows("SkipBtn"));
 		Assert.True(Shows("MainMenu"));
+		EngineHost.records.Clear();
 		Load(0);
-		Assert.False(Shows("Story") || Shows("SkipBtn"));
-		Assert.True(Shows("MainMenu"));
+		Assert.False(Shows("Story") || Shows("SkipBtn") || Recorded("sound: Music1"));
+		Assert.True(Shows("MainMenu") && Shows("mainmusic"));
 	}
 
 	[Fact]
@@ -124,7 +128,7 @@ public class JobTests : GameTest
 		Wait(33.1f);
 		Kill(1);
 		Assert.Equal("1/2", Manager.totalkill.text);
-		Assert.True(wayPoints1.Attack && Recorded("sound: EnemyDie"));
+		Assert.True(Enemy<wayPoints1>("Enemy").Attack && Recorded("sound: EnemyDie"));
 		Kill(1);
 		Assert.True(Shows("LevelComplete"));
 		Assert.False(Shows("HUD") || Shows("Joystick"));
@@ -213,19 +217,20 @@ public class JobTests : GameTest
 		Level(1);
 		float[,] buttons = { { 750, 100 }, { 750, 250 }, { 600, 100 }, { 600, 250 }, { 450, 100 }, { 100, 450 } };
 		for (int i = 0; i < 6; i++)
-			EngineHost.Touch(new Vector2(buttons[i, 0], buttons[i, 1]), TouchPhase.Began);
+			EngineHost.Touch(new Vector2(buttons[i, 0], buttons[i, 1]), TouchPhase.Began, i);
 		Program.Frames(1);
 		InputControl input = PlayerInput;
 		Assert.True(input.fireHold && input.zoomHold && input.reloadPress && input.jumpPress && Shows("WeaponStore"));
 		Assert.Equal(0.1f, input.mouseWheel);
-		EngineHost.Touch(new Vector2(0, 0), TouchPhase.Ended);
+		EngineHost.Touch(new Vector2(0, 0), TouchPhase.Ended, 6);
 		Program.Frames(1);
-		Assert.False(input.fireHold || input.zoomHold || input.jumpPress);
+		Assert.True(input.fireHold && input.zoomHold && input.reloadPress);
+		Assert.False(input.jumpPress);
 		Assert.Equal(0, input.mouseWheel);
-		Assert.True(input.reloadPress);
-		EngineHost.Touch(new Vector2(600, 250), TouchPhase.Ended);
+		foreach (int finger in new[] { 0, 1, 3 })
+			EngineHost.Touch(new Vector2(0, 0), TouchPhase.Ended, finger);
 		Program.Frames(1);
-		Assert.False(input.reloadPress);
+		Assert.False(input.fireHold || input.zoomHold || input.reloadPress);
 	}
 
 	[Fact]
@@ -276,16 +281,21 @@ public class JobTests : GameTest
 		Assert.InRange(Vector3.Distance(enemy.transform.position, point), distance - 3.1f, distance - 2.9f);
 		Collider box = GameObject.Find("Box").GetComponent<Collider>();
 		enemy.gameObject.SendMessage("OnTriggerEnter", box);
-		Program.Frames(2);
+		GameObject other = EngineHost.sceneObjects.First(o => o.name == "Spawn2");
+		other.SetActive(true);
+		Wait(1);
 		Assert.True(Part(enemy, "Cannon").activeSelf && Facing(enemy, Vector3.zero));
 		Assert.Equal("Fire_standing", Playing(enemy));
-		Assert.Equal(0.9f, Manager.PlayerHP.value, 3);
+		Assert.Equal(0.95f, Manager.PlayerHP.value, 3);
+		var patrolling = Part(other.transform, "Enemy").GetComponent<wayPoints1>();
+		Assert.True(enemy.Attack && patrolling.normal && !patrolling.Attack);
+		other.SetActive(false);
 		enemy.gameObject.SendMessage("OnTriggerExit", box);
 		Assert.Equal("Combat_mode", Playing(enemy));
 		enemy.DontMoveTowardsPlayer();
 		Program.Frames(1);
-		Assert.True(wayPoints1.normal && !wayPoints1.Attack);
-		Assert.Equal(0.9f, Manager.PlayerHP.value, 3);
+		Assert.True(enemy.normal && !enemy.Attack);
+		Assert.Equal(0.95f, Manager.PlayerHP.value, 3);
 	}
 
 	[Fact]
@@ -350,5 +360,7 @@ public class JobTests : GameTest
 		Wait(1);
 		Vector3 next = heli.Points[1].transform.position;
 		Assert.InRange(Vector3.Distance(heli.transform.position, next), Vector3.Distance(drop, next) - 3.1f, Vector3.Distance(drop, next) - 2.8f);
+		Assert.True(WaitFor(() => heli.cam2.activeSelf && Vector3.Distance(heli.transform.position, next) <= heli.stop, 10));
+		Assert.True(WaitFor(() => heli.currentPoint == heli.Points[0] && heli.cam1.activeSelf, 5.5f));
 	}
 }

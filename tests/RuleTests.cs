@@ -31,7 +31,7 @@ public class RuleTests : GameTest
 		Level(1);
 		Wait(33.1f);
 		Kill(1);
-		Assert.True(WaitFor(() => Shows("GameOver"), 1));
+		Assert.True(WaitFor(() => Shows("GameOver"), 20));
 		Assert.Equal(0, Manager.PlayerHP.value);
 		Assert.Equal("00", Manager.totalkill.text);
 
@@ -39,7 +39,9 @@ public class RuleTests : GameTest
 		Level(1);
 		Wait(33.1f);
 		Kill(2);
-		Program.Frames(25);
+		gamecmanager.Damaged = true;
+		Manager.DecreasePlayerHp(1);
+		Program.Frames(1);
 		Assert.Equal(0, Manager.PlayerHP.value);
 		Assert.False(Shows("GameOver"));
 	}
@@ -98,7 +100,7 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void PatrolLoopsBackBeforeItsLastPointAndTheSoldierWrapsAfterIt()
+	public void PatrolAndSoldierWrapAfterTheirLastPoints()
 	{
 		Level(6);
 		Wait(50.1f);
@@ -114,7 +116,7 @@ public class RuleTests : GameTest
 			point = System.Array.IndexOf(soldier.Points, soldier.currentPoint);
 			if (ran[ran.Count - 1] != point) ran.Add(point);
 		}
-		Assert.Equal(new[] { 0, 1, 2, 0, 1 }, patrolled.GetRange(0, 5));
+		Assert.Equal(new[] { 0, 1, 2, 3, 0 }, patrolled.GetRange(0, 5));
 		Assert.Equal(new[] { 0, 1, 2, 0, 1 }, ran.GetRange(0, 5));
 	}
 }

@@ -48,6 +48,8 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public TouchPhase phase;
+		/// <summary>Which finger: the same from the touch's beginning to its end.</summary>
+		public int fingerId;
 		public Vector2 position;
 	}
 
@@ -86,7 +88,7 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> sceneObjects { get { return objects.ToArray(); } }
 
 		public static void AddScene(int index, string name, Action build) { scenes[index] = new KeyValuePair<string, Action>(name, build); }
-		public static void Touch(Vector2 position, TouchPhase phase) { touches.Add(new Touch { position = position, phase = phase }); }
+		public static void Touch(Vector2 position, TouchPhase phase, int fingerId = 0) { touches.Add(new Touch { position = position, phase = phase, fingerId = fingerId }); }
 		public static void Key(KeyCode key) { keys.Add(key); }
 		internal static void Record(string line) { records.Add(line); }
 
