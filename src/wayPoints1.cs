@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class wayPoints1 : MonoBehaviour {
-    private float next;
     public float moveSpeed = 3f;
     public int rotationSpeed = 120;
     public float range = 100;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 public class wayPoints12 : MonoBehaviour {
-    private float next;
     public float moveSpeed = 3f;
     public int rotationSpeed = 120;
     public float range = 100;
@@ -31,7 +30,6 @@ public class wayPoints12 : MonoBehaviour {
         index = 0;
         currentPoint = Points[index];
         targetobj = currentPoint.transform;
-        Vector3 dir = Vector3.zero;
         fire = false;
         this.gamecmanager = GameObject.Find("Stats").GetComponent<gamecmanager>();
         player = GameObject.FindWithTag("Player").transform;

@@ -4,7 +4,6 @@ using System.Collections;
 public class wayPoints2 : MonoBehaviour 
 {
     private NavMeshAgent nav;
-    private float next;
     public float moveSpeed = 3f;
     public int rotationSpeed = 120;
     public float range = 100;
@@ -28,7 +27,6 @@ public class wayPoints2 : MonoBehaviour
         index = 0;
         currentPoint = Points[index];
         targetobj = currentPoint.transform;
-        Vector3 dir = Vector3.zero;
         this.gamecmanager = GameObject.Find("Stats").GetComponent<gamecmanager>();
         player = GameObject.FindWithTag("Player").transform;
     }

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class wayPoints3 : MonoBehaviour
 {
-    private float next;
     public float moveSpeed = 3f;
     public int rotationSpeed = 120;
     public float range = 100;

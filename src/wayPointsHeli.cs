@@ -10,8 +10,6 @@ public class wayPointsHeli : MonoBehaviour
     public float range = 100;
     public float range2 = 100;
 
-    float next;
-
     ///Private target
 
     Transform targetobj;
