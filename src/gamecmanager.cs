@@ -201,7 +201,7 @@ public class gamecmanager : MonoBehaviour {
             return;
         }
         #endregion
-        #region Fot Game Scene
+        #region For Game Scene
         // Time.deltaTime is zero while Time.timeScale is 0, so the clock stops on the pause,
         // game-over and level-complete screens.
         timeleft -= Time.deltaTime;// for getting time right
@@ -314,42 +314,42 @@ public class gamecmanager : MonoBehaviour {
         {
             if (kill_count == 2)
             {
-                StartCoroutine(Wait());
+                StartCoroutine(ShowLevelComplete());
             }
         }
         else if (PlayerPrefs.GetInt("level") == 2)
         {
             if (kill_count == 4)
             {
-                StartCoroutine(Wait());
+                StartCoroutine(ShowLevelComplete());
             }
         }
         else if (PlayerPrefs.GetInt("level") == 3)
         {
             if (kill_count == 6)
             {
-                StartCoroutine(Wait());
+                StartCoroutine(ShowLevelComplete());
             }
         }
         else if (PlayerPrefs.GetInt("level") == 4)
         {
             if (kill_count == 8)
             {
-                StartCoroutine(Wait());
+                StartCoroutine(ShowLevelComplete());
             }
         }
         else if (PlayerPrefs.GetInt("level") == 5)
         {
             if (kill_count == 10)
             {
-                StartCoroutine(Wait());
+                StartCoroutine(ShowLevelComplete());
             }
         }
         else if (PlayerPrefs.GetInt("level") == 6)
         {
             if (kill_count == 12)
             {
-                StartCoroutine(congo()); // the last level shows the game-complete screen
+                StartCoroutine(ShowGameComplete()); // the last level shows the game-complete screen
             }
         }
         
@@ -554,8 +554,8 @@ public class gamecmanager : MonoBehaviour {
     public void BloodEfctWait(){
         StartCoroutine(BloodEffect());
     }
-    //********For Wating time before showing levelComplete Screen********
-    IEnumerator Wait() 
+    //********For showing levelComplete Screen********
+    IEnumerator ShowLevelComplete() 
     {
         // All work happens before the yield. WaitForSeconds uses scaled time, which stops once
         // timeScale is set to 0 below.
@@ -586,9 +586,9 @@ public class gamecmanager : MonoBehaviour {
     void LevelUnlock() // for marking current completing to be completed
     {
         // Marks the level after the current one; finishing level 2 sets "_Level_Comp_3" to 1.
-        int abc = PlayerPrefs.GetInt("level");
-        abc += 1;
-        PlayerPrefs.SetInt("_Level_Comp_"+abc, 1);
+        int nextLevel = PlayerPrefs.GetInt("level");
+        nextLevel += 1;
+        PlayerPrefs.SetInt("_Level_Comp_"+nextLevel, 1);
         Debug.Log(PlayerPrefs.GetInt("_Level_Comp"));
     }
      //*********reactivation of camera*********
@@ -628,7 +628,7 @@ public class gamecmanager : MonoBehaviour {
         joystick.SetActive(true);
 
     }
-    IEnumerator congo()
+    IEnumerator ShowGameComplete()
     {
         GameObject admob = new GameObject("Admobads");
         admob.AddComponent("AdmobInterstitial");

@@ -78,9 +78,9 @@ public class wayPoints2 : MonoBehaviour
         }
     }
    public void wait(){
-		StartCoroutine(HealthPlayer());
+		StartCoroutine(WaitAtPoint());
 	}
-	IEnumerator HealthPlayer(){
+	IEnumerator WaitAtPoint(){
         yield return new WaitForSeconds(5);
 
 	}
