@@ -1,5 +1,4 @@
 // One test a job of shared/jobs.md.
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -281,7 +280,7 @@ public class JobTests : GameTest
 		Assert.InRange(Vector3.Distance(enemy.transform.position, point), distance - 3.1f, distance - 2.9f);
 		Collider box = GameObject.Find("Box").GetComponent<Collider>();
 		enemy.gameObject.SendMessage("OnTriggerEnter", box);
-		GameObject other = EngineHost.sceneObjects.First(o => o.name == "Spawn2");
+		GameObject other = Manager.Spawn1Enemy[1];
 		other.SetActive(true);
 		Wait(1);
 		Assert.True(Part(enemy, "Cannon").activeSelf && Facing(enemy, Vector3.zero));
